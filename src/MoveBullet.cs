@@ -1,0 +1,82 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves a bullet along its local y and scores hits on tagged bottle parts.
+/// </summary>
+public class MoveBullet : MonoBehaviour
+{
+    public float bulletspeed;
+
+    // Update is called once per frame
+    void Update()
+    {
+        transform.Translate(0f, (bulletspeed * Time.deltaTime), 0f);
+
+    }
+
+
+
+    /// <summary>
+    /// Neck hits play crack sound 0 and body hits play sound 1. Bombs play a blast and count no
+    /// hit. Soda hits also grant soda diamonds.
+    /// </summary>
+    private void OnTriggerEnter(Collider col)
+    {
+        if (col.gameObject.tag == "Neck")
+        {
+            BreakBottle(col.gameObject, 0,false,false);
+        }
+        else if (col.gameObject.tag == "Body")
+        {
+            BreakBottle(col.gameObject, 1, false, false);
+        }
+        else if (col.gameObject.tag == "Bomb")
+        {
+            BreakBottle(col.gameObject, 1,true, false);
+        }
+        else if (col.gameObject.tag == "Soda")
+        {
+            GameDataController.instance.UpdateDiamonds_Soda();
+            BreakBottle(col.gameObject, 0, false, true);
+        }
+    }
+
+
+
+    void BreakBottle(GameObject bottle,int BootleBreakSound, bool isBomb, bool IsSoda)
+    {
+        // Only children of a BottleMove object count. Any other tagged collider is ignored and the
+        // bullet keeps flying.
+        if(!(bottle.gameObject.transform.parent.GetComponent<BottleMove>()))
+            return;
+
+        bottle.gameObject.transform.parent.GetComponent<BottleMove>().BreakTheBottle();
+
+
+        if (isBomb)
+            AudioManager.instance.BombblastSound();
+        else
+            AudioManager.instance.BottleCrackSound(BootleBreakSound);
+
+        if(!isBomb)
+        {
+            GameDataController.instance.NoOfHits++;
+            UIController.Instance.UpdateBottlesInfo(GameDataController.instance.NoOfHits);
+            UIController.Instance.UpdateScore(IsSoda);
+        }
+
+        GameDataController.instance.CheckIfLevelFinished();
+
+        // Cannon 1 bullets pass through and can hit again. Other cannons' bullets are destroyed on
+        // the first hit.
+        if (UIController.Instance.CanonCurrIndex != 1)
+        {
+            DestroyBullet();
+        }
+    }
+
+    void DestroyBullet()
+    {
+        Destroy(this.gameObject);
+    }
+}
