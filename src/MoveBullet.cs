@@ -64,6 +64,8 @@ public class MoveBullet : MonoBehaviour
             UIController.Instance.UpdateBottlesInfo(GameDataController.instance.NoOfHits);
             UIController.Instance.UpdateScore(IsSoda);
         }
+        else
+            GameDataController.instance.BombLevelFinish();
 
         GameDataController.instance.CheckIfLevelFinished();
 

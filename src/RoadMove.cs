@@ -12,8 +12,8 @@ public class RoadMove : MonoBehaviour {
     }
     // Update is called once per frame
     void Update() {
-        // The offset grows by 1 per second along y, so the scroll never stops.
-        Offset = new Vector2(0, Time.time * 1);
+        // The offset grows by speed per second along y, so the scroll never stops.
+        Offset = new Vector2(0, Time.time * speed);
         GetComponent<Renderer>().material.mainTextureOffset = Offset;
     }
 }
