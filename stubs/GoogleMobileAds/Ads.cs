@@ -18,10 +18,10 @@ namespace GoogleMobileAds.Api
 
     public class Reward : EventArgs { }
 
-    public class InterstitialAd
+    // What both kinds of ad do: a request fills at once, and a loaded ad shows once.
+    public abstract class Ad
     {
         bool loaded;
-        public InterstitialAd(string adUnitId) { }
         public void LoadAd(AdRequest request) { loaded = true; }
         public bool IsLoaded() { return loaded; }
 
@@ -30,23 +30,25 @@ namespace GoogleMobileAds.Api
             if (!loaded)
                 return;
             loaded = false;
-            Console.WriteLine("Interstitial ad shown");
+            Shown();
         }
+
+        protected abstract void Shown();
     }
 
-    public class RewardedAd
+    public class InterstitialAd : Ad
     {
-        bool loaded;
+        public InterstitialAd(string adUnitId) { }
+        protected override void Shown() { Console.WriteLine("Interstitial ad shown"); }
+    }
+
+    public class RewardedAd : Ad
+    {
         public event EventHandler<Reward> OnUserEarnedReward;
         public RewardedAd(string adUnitId) { }
-        public void LoadAd(AdRequest request) { loaded = true; }
-        public bool IsLoaded() { return loaded; }
 
-        public void Show()
+        protected override void Shown()
         {
-            if (!loaded)
-                return;
-            loaded = false;
             Console.WriteLine("Rewarded video shown");
             OnUserEarnedReward?.Invoke(this, new Reward());
         }
