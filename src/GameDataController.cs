@@ -329,12 +329,11 @@ public class GameDataController : MonoBehaviour {
     {
         BombHitCount +=1;
         UIController.Instance.UpdateLifes(BombHitCount,false);
-        // Stats are calculated immediately and then again after 2 seconds by WaitAndFinsh.
+        // Stats are calculated once, here, when the third bomb is hit.
         if (BombHitCount == 2)
         {
             instance.CalculateLevelFinshStats();
             instance.ShouldStart = false;
-            Invoke("WaitAndFinsh", 2);
         }
     }
     //wait and finish the level

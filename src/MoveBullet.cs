@@ -36,7 +36,6 @@ public class MoveBullet : MonoBehaviour
         }
         else if (col.gameObject.tag == "Soda")
         {
-            GameDataController.instance.UpdateDiamonds_Soda();
             BreakBottle(col.gameObject, 0, false, true);
         }
     }
@@ -57,6 +56,9 @@ public class MoveBullet : MonoBehaviour
             AudioManager.instance.BombblastSound();
         else
             AudioManager.instance.BottleCrackSound(BootleBreakSound);
+
+        if (IsSoda)
+            GameDataController.instance.UpdateDiamonds_Soda();
 
         if(!isBomb)
         {

@@ -19,6 +19,9 @@ public class Shoot : MonoBehaviour {
         if (!GameDataController.instance.ShouldStart)
             return;
 
+        if (IsContinousFiring)
+            return;
+
         if (UIController.Instance.CanonCurrIndex == 2)
         {
             BulletMaxCount = 2;
@@ -38,9 +41,6 @@ public class Shoot : MonoBehaviour {
         {
             fireContinous = false;
         }
-
-        if (IsContinousFiring)
-            return;
 
         if (fireContinous)
         {
@@ -64,8 +64,8 @@ public class Shoot : MonoBehaviour {
         {
             IsContinousFiring = true;
             Invoke("adfasdfasdf", 0.1f);
-            FireaBullet();
             ContinousCount++;
+            FireaBullet();
         }
         else
         {

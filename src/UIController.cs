@@ -300,24 +300,24 @@ public class UIController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Reacts only during gameplay and is also called by Pause_Resume. Each call flips timeScale
-    /// between 1 and 0 whatever pause is; pause only decides whether the overlay shows.
+    /// Reacts only while a level is being played and is also called by Pause_Resume. pause stops
+    /// time and shows the overlay; resuming starts time again and hides it.
     /// </summary>
     void OnApplicationPause(bool pause)
     {
 
-        if (CurrentScreen != Screens.GamePlay)
+        if (CurrentScreen != Screens.GamePlay || !GameDataController.instance.ShouldStart)
             return;
 
-        // Only the exact values 1 and 0 are toggled. Any other timeScale is left as it is.
-        if (Time.timeScale == 1)
+        // Only the exact values 1 and 0 are changed. Any other timeScale is left as it is.
+        if (pause && Time.timeScale == 1)
         {
             Time.timeScale = 0;
             PauseResumeImage.sprite = ResumeBG;
             Controls.SetActive(false);
             
         }
-        else if (Time.timeScale == 0)
+        else if (!pause && Time.timeScale == 0)
         {
             Time.timeScale = 1;
             PauseResumeImage.sprite = PauseBG;

@@ -15,11 +15,14 @@ public class uiManager : MonoBehaviour
 
     public void Play()
     {
+        Time.timeScale = 1;
         Application.LoadLevel("Game");
     }
 
     public void Home()
     {
+        // Time runs again in the loaded scene, even if it was paused here.
+        Time.timeScale = 1;
         Application.LoadLevel("Main");
     }
 

@@ -321,6 +321,9 @@ public class GameTests
         Assert.True(!Shown("Life3") && Shown("LevelFail"));
         Assert.False(Data.ShouldStart);
         Assert.Equal(0, Time.timeScale);
+        scene.Press("UIController", "Retry");
+        scene.Wait(2.1f);
+        Assert.True(!Shown("LevelFail") && Data.ShouldStart);
     }
 
     [Fact]
@@ -411,6 +414,11 @@ public class GameTests
         Engine.SendToAll("OnApplicationPause", false);
         Assert.Equal(1, Time.timeScale);
         Assert.Equal("Pause", UI.PauseResumeImage.sprite.name);
+        scene.Press("UIController", "Pause_Resume");
+        Engine.SendToAll("OnApplicationPause", true);
+        Assert.True(Time.timeScale == 0 && Shown("PausePanel"));
+        Engine.SendToAll("OnApplicationPause", false);
+        Assert.True(Time.timeScale == 1 && Shown("Controls"));
     }
 
     [Fact]
@@ -488,6 +496,9 @@ public class GameTests
         scene.Press("uiManager", "Pause");
         Assert.Equal(0, Time.timeScale);
         scene.Press("uiManager", "Pause");
+        Assert.Equal(1, Time.timeScale);
+        scene.Press("uiManager", "Pause");
+        scene.Press("uiManager", "Home");
         Assert.Equal(1, Time.timeScale);
         Assert.True(PressQuits("uiManager", "qquit"));
     }
