@@ -336,10 +336,4 @@ public class GameDataController : MonoBehaviour {
             instance.ShouldStart = false;
         }
     }
-    //wait and finish the level
-    void WaitAndFinsh()
-    {
-        instance.CalculateLevelFinshStats();
-        instance.ShouldStart = false;
-    }
 }
