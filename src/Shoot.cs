@@ -44,7 +44,7 @@ public class Shoot : MonoBehaviour {
 
         if (fireContinous)
         {
-            adfasdfasdf();
+            FireContinuously();
         }
         else
         {
@@ -58,19 +58,19 @@ public class Shoot : MonoBehaviour {
     /// BulletMaxCount 3 it fires at -1, 0 and 1 and stops at 2. The whole burst adds one to
     /// BulletCount when it ends.
     /// </summary>
-    public void adfasdfasdf()
+    public void FireContinuously()
     {
         if (ContinousCount +1 < BulletMaxCount)
         {
             IsContinousFiring = true;
-            Invoke("adfasdfasdf", 0.1f);
+            Invoke("FireContinuously", 0.1f);
             ContinousCount++;
             FireaBullet();
         }
         else
         {
             IsContinousFiring = false;
-            CancelInvoke("adfasdfasdf");
+            CancelInvoke("FireContinuously");
             GameDataController.instance.BulletCount++;
             UIController.Instance.UpdateBulletsInfo(GameDataController.instance.BulletCount);
             ContinousCount = -1;
@@ -98,7 +98,7 @@ public class Shoot : MonoBehaviour {
             // Out of bullets: stop any burst, finish the level, and block further presses through
             // ShouldStart.
             ContinousCount = -1;
-            CancelInvoke("adfasdfasdf");
+            CancelInvoke("FireContinuously");
             IsContinousFiring = false;
             GameDataController.instance.CalculateLevelFinshStats();
             GameDataController.instance.ShouldStart = false;
