@@ -51,17 +51,17 @@ public class GunRotate : MonoBehaviour {
     {
         if (left)
         {
-            LockedRotation();
+            LockedRotationLeft();
         }
 
         if (right)
         {
-            LockedRotation2();
+            LockedRotationRight();
         }
 
     }
 
-    void LockedRotation()
+    void LockedRotationLeft()
     {
         cannonRotspeed -= 2;
         // Limits the cannon to between -90 and 90 degrees.
@@ -69,7 +69,7 @@ public class GunRotate : MonoBehaviour {
 
         transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, cannonRotspeed);
     }
-    void LockedRotation2()
+    void LockedRotationRight()
     {
         cannonRotspeed += 2;
         cannonRotspeed = Mathf.Clamp(cannonRotspeed, -90, 90);
