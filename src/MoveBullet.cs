@@ -24,19 +24,19 @@ public class MoveBullet : MonoBehaviour
     {
         if (col.gameObject.tag == "Neck")
         {
-            BreakBottle(col.gameObject, 0,false,false);
+            BreakBottle(col.gameObject, DataConstants.Neck_Sound,false,false);
         }
         else if (col.gameObject.tag == "Body")
         {
-            BreakBottle(col.gameObject, 1, false, false);
+            BreakBottle(col.gameObject, DataConstants.Body_Sound, false, false);
         }
         else if (col.gameObject.tag == "Bomb")
         {
-            BreakBottle(col.gameObject, 1,true, false);
+            BreakBottle(col.gameObject, DataConstants.Body_Sound,true, false);
         }
         else if (col.gameObject.tag == "Soda")
         {
-            BreakBottle(col.gameObject, 0, false, true);
+            BreakBottle(col.gameObject, DataConstants.Neck_Sound, false, true);
         }
     }
 

@@ -80,9 +80,9 @@ public class UIController : MonoBehaviour {
     // Use this for initialization
     void Start () {
         // Cannon 0 is owned from the first run, so CheckIfCanonIsUnlocked(0) is true.
-        if (!PlayerPrefs.HasKey("IsCanon_0"))
+        if (!PlayerPrefs.HasKey(DataConstants.CANON + 0))
         {
-            PlayerPrefs.SetInt("IsCanon_0", 1);
+            PlayerPrefs.SetInt(DataConstants.CANON + 0, 1);
         }
         UpdateDiamondsUI();
 	}
@@ -126,14 +126,14 @@ public class UIController : MonoBehaviour {
     public void MuteUnmute()
     {
         // A missing IsMute key reads as 0, so the first toggle mutes.
-        if (PlayerPrefs.GetInt("IsMute") == 0)
+        if (PlayerPrefs.GetInt(DataConstants.ISMUTE) == 0)
         {
-            PlayerPrefs.SetInt("IsMute", 1);
+            PlayerPrefs.SetInt(DataConstants.ISMUTE, 1);
             SoundImage.sprite = MuteImage;
         }
         else
         {
-            PlayerPrefs.SetInt("IsMute", 0);
+            PlayerPrefs.SetInt(DataConstants.ISMUTE, 0);
             SoundImage.sprite = UnmuteImage;
         }
     }
@@ -516,7 +516,7 @@ public class UIController : MonoBehaviour {
     /// </summary>
     public bool CheckIfCanonIsUnlocked(int CanonNo)
     {
-        if (PlayerPrefs.GetInt("IsCanon_" + CanonNo.ToString()) == 1)
+        if (PlayerPrefs.GetInt(DataConstants.CANON + CanonNo) == 1)
         {
             return true;
         }
@@ -542,7 +542,7 @@ public class UIController : MonoBehaviour {
         // watch-video popup is shown.
         if (GetDiamondsForCanon(CanonCurrIndex) <= GameDataController.instance.GetDiamonds())
         {
-            PlayerPrefs.SetInt("IsCanon_" + (CanonCurrIndex).ToString(), 1);
+            PlayerPrefs.SetInt(DataConstants.CANON + CanonCurrIndex, 1);
 
             // The price is passed negated, so a price of 50 subtracts 50.
             GameDataController.instance.UpdateDiamonds(-GetDiamondsForCanon(CanonCurrIndex));
