@@ -168,9 +168,7 @@ public class GameDataController : MonoBehaviour {
     /// </summary>
     public int GetLevelsUnlocked()
     {
-        int levelsunlocked = -1;
-        levelsunlocked = PlayerPrefs.GetInt(DataConstants.LEVELSUNLOCKED);
-        return levelsunlocked;
+        return PlayerPrefs.GetInt(DataConstants.LEVELSUNLOCKED);
     }
 
     /// <summary>
@@ -283,21 +281,17 @@ public class GameDataController : MonoBehaviour {
     //score calculation (best score)
     void BestScoreCalculation()
     {
-        int currScore = CurrentScore;
-        int temp = -1;
         // Missing key reads as 0, so any positive score becomes the first best.
-        temp = PlayerPrefs.GetInt(DataConstants.LEVELBESTSCORE + CurrentLevelNo);
-        if (currScore > temp)
+        if (CurrentScore > PlayerPrefs.GetInt(DataConstants.LEVELBESTSCORE + CurrentLevelNo))
         {
-            PlayerPrefs.SetInt(DataConstants.LEVELBESTSCORE + CurrentLevelNo, currScore);
+            PlayerPrefs.SetInt(DataConstants.LEVELBESTSCORE + CurrentLevelNo, CurrentScore);
         }
     }
 
     //medal check (best medal)
     void BestMedalLogic(int MedalAchieved)
     {
-        int currLevelMedal = -1;
-        currLevelMedal = PlayerPrefs.GetInt(DataConstants.MEDALACHIEVED + CurrentLevelNo);
+        int currLevelMedal = PlayerPrefs.GetInt(DataConstants.MEDALACHIEVED + CurrentLevelNo);
         //let gold be 0,silver be 1 and bronze be 2, so 0 < 1 < 2 => gold > silver > bronze
         if (MedalAchieved < currLevelMedal || !PlayerPrefs.HasKey(DataConstants.MEDALACHIEVED + CurrentLevelNo))
         {
@@ -307,9 +301,7 @@ public class GameDataController : MonoBehaviour {
     //Get Best score for the current level
     public int GetBestScoreForCurrlevel()
     {
-        int temp = 0;
-        temp = PlayerPrefs.GetInt(DataConstants.LEVELBESTSCORE + CurrentLevelNo);
-        return temp;
+        return PlayerPrefs.GetInt(DataConstants.LEVELBESTSCORE + CurrentLevelNo);
     }
 
     #endregion BestScoreAndMedal
