@@ -21,7 +21,7 @@ public class ExplosionEffect : MonoBehaviour
     {
         // Force is added every frame, not once, so the push keeps acting while this component is
         // enabled.
-        Shatters.GetComponent<Rigidbody>().AddExplosionForce(ExplosionForce, ExplosionPos.gameObject.transform.position, ExplosionRadius);
+        Shatters.GetComponent<Rigidbody>().AddExplosionForce(ExplosionForce, ExplosionPos.transform.position, ExplosionRadius);
         
     }
 }

@@ -10,7 +10,7 @@ public class MoveBullet : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        transform.Translate(0f, (bulletspeed * Time.deltaTime), 0f);
+        transform.Translate(0f, bulletspeed * Time.deltaTime, 0f);
 
     }
 
@@ -46,10 +46,10 @@ public class MoveBullet : MonoBehaviour
     {
         // Only children of a BottleMove object count. Any other tagged collider is ignored and the
         // bullet keeps flying.
-        if(!(bottle.gameObject.transform.parent.GetComponent<BottleMove>()))
+        if(!bottle.transform.parent.GetComponent<BottleMove>())
             return;
 
-        bottle.gameObject.transform.parent.GetComponent<BottleMove>().BreakTheBottle();
+        bottle.transform.parent.GetComponent<BottleMove>().BreakTheBottle();
 
 
         if (isBomb)

@@ -18,8 +18,6 @@ public class Test_2 : MonoBehaviour
         // frame.
         Vector2 screenPos = Camera.main.WorldToScreenPoint(myOwner.transform.localPosition);
 
-        Vector2 position = new Vector2(screenPos.x, screenPos.y);
-
-        myRect.transform.position = position;
+        myRect.transform.position = screenPos;
     }
 }

@@ -95,7 +95,7 @@ public class UIController : MonoBehaviour {
     /// </summary>
     public void UpdateBottlesInfo(int noofhits)
     {
-        BottlesToHit.text = (GameDataController.instance.levelConfigs[GameDataController.instance.CurrentLevelNo].BottlesToHit).ToString();
+        BottlesToHit.text = GameDataController.instance.levelConfigs[GameDataController.instance.CurrentLevelNo].BottlesToHit.ToString();
 
         NoofHits.text = (GameDataController.instance.levelConfigs[GameDataController.instance.CurrentLevelNo].BottlesToHit - noofhits).ToString();
     }
@@ -105,7 +105,7 @@ public class UIController : MonoBehaviour {
     /// </summary>
     public void UpdateBulletsInfo(int bulletcount)
     {
-        TotBullets.text = (GameDataController.instance.levelConfigs[GameDataController.instance.CurrentLevelNo].MaxBullets).ToString();
+        TotBullets.text = GameDataController.instance.levelConfigs[GameDataController.instance.CurrentLevelNo].MaxBullets.ToString();
 
         CurrBullets.text = (  GameDataController.instance.levelConfigs[GameDataController.instance.CurrentLevelNo].MaxBullets - bulletcount).ToString();
     }
@@ -202,7 +202,7 @@ public class UIController : MonoBehaviour {
     {
         // Only the selected cannon stays active, so CanonCurrIndex must be valid for
         // CanonsInAction.
-        for (int i = 0; i < (GameDataController.instance.CanonsInAction.Length); i++)
+        for (int i = 0; i < GameDataController.instance.CanonsInAction.Length; i++)
         {
             GameDataController.instance.CanonsInAction[i].SetActive(false);
         }
@@ -559,7 +559,7 @@ public class UIController : MonoBehaviour {
     {
         Controls.SetActive(false);
         GameHeader.SetActive(false);
-        LevelFail.gameObject.SetActive(true);
+        LevelFail.SetActive(true);
     }   
 
     public void ShowBulletLevelFail()
@@ -574,7 +574,7 @@ public class UIController : MonoBehaviour {
     {
         Controls.SetActive(false);
         GameHeader.SetActive(false);
-        LevelSucces.gameObject.SetActive(true);
+        LevelSucces.SetActive(true);
         Score.text = score.ToString();
         GameDataController.instance.UpdateDiamonds(2);
         Best_Score.text = GameDataController.instance.GetBestScoreForCurrlevel().ToString();
