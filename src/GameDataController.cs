@@ -282,7 +282,7 @@ public class GameDataController : MonoBehaviour {
     void BestScoreCalculation()
     {
         // Missing key reads as 0, so any positive score becomes the first best.
-        if (CurrentScore > PlayerPrefs.GetInt(DataConstants.LEVELBESTSCORE + CurrentLevelNo))
+        if (CurrentScore > GetBestScoreForCurrlevel())
         {
             PlayerPrefs.SetInt(DataConstants.LEVELBESTSCORE + CurrentLevelNo, CurrentScore);
         }
